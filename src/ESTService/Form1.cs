@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.ComponentModel;
+using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Reflection;
@@ -220,8 +221,9 @@ namespace ESTService
             // clean up old connections
             unloadAdapter();
 
-            // clear device list view
-            foreach (ListViewItem listViewItem in listViewDevices.Items)
+            // clear device list view; the items are copied first, since removing an item while
+            // the collection itself is enumerated skips the next one under Mono
+            foreach (ListViewItem listViewItem in new ArrayList(listViewDevices.Items))
                 listViewItem.Remove();
 
             // update status bar
@@ -254,8 +256,8 @@ namespace ESTService
                 return;
             }
 
-            //clear device list
-            foreach (ListViewItem listViewItem in listViewDevices.Items)
+            //clear device list (over a copy, as above)
+            foreach (ListViewItem listViewItem in new ArrayList(listViewDevices.Items))
                 listViewItem.Remove();
 
             // show device list
@@ -428,8 +430,8 @@ namespace ESTService
                 log.Info(string.Format("Es wurden {0} Geräte mit dem Adapter {1} gefunden", m_ListViewExchange.Items.Count, this.ddlAdapter.SelectedItem.ToString()));
                 
                 ListViewItem item;
-                // put task's result into main list view                
-                foreach (ListViewItem listViewItem in m_ListViewExchange.Items)
+                // put task's result into main list view (over a copy, as in loadNetworkAdapter)
+                foreach (ListViewItem listViewItem in new ArrayList(m_ListViewExchange.Items))
                 {
                     item = listViewItem;
                     // Each item must be removed from the exchange list before it is added to the
