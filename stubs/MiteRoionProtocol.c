@@ -3,8 +3,8 @@
  * talks to devices on the wire through a packet-capture driver). It lists this machine's
  * network interfaces as adapters and answers for the devices of a plain text table instead of
  * the wire: one device a line, "serial MAC IP netmask user password", read once at Init from
- * the file that the environment variable MITEROION_DEVICES names. Changed addresses are kept
- * in memory only. Build: gcc -shared -fPIC -o libMiteRoionProtocol.so MiteRoionProtocol.c
+ * the file that the environment variable MITEROION_DEVICES names. RequestSetIP checks the
+ * device's user and password and keeps the new address in memory only. Build: gcc -shared -fPIC -o libMiteRoionProtocol.so MiteRoionProtocol.c
  */
 #include <arpa/inet.h>
 #include <net/if.h>
@@ -143,6 +143,43 @@ int32_t GetDevInfoEx(State *s, uint32_t dwDeviceNumber, char *szSN, uint32_t *pd
     d = &s->devices[dwDeviceNumber - 1];
     const char *texts[4] = { d->sn, d->mac, d->ip, d->mask };
     return copyOut(texts, buffers, lengths, 4);
+}
+
+/* Copies a text of the given length into a field of a device's size; 0 when it doesn't fit. */
+static int field(char *out, const char *in, uint32_t len)
+{
+    if (!in || len >= sizeof(((Device *)0)->ip))
+        return 0;
+    memcpy(out, in, len);
+    out[len] = 0;
+    return 1;
+}
+
+static int dottedQuad(const char *text)
+{
+    struct in_addr address;
+    return inet_pton(AF_INET, text, &address) == 1;
+}
+
+int32_t RequestSetIP(State *s, uint32_t dwIndex, const char *szIP, uint32_t dwIPLen, const char *szNetmask, uint32_t dwNetmaskLen,
+                     const char *szPassword, uint32_t dwPasswordLen, const char *szUser, uint32_t dwUserLen)
+{
+    char ip[64], mask[64], password[64], user[64];
+    Device *d;
+    uint32_t i;
+
+    if (dwIndex < 1 || dwIndex > s->deviceCount || !field(ip, szIP, dwIPLen) || !field(mask, szNetmask, dwNetmaskLen)
+        || !field(password, szPassword, dwPasswordLen) || !field(user, szUser, dwUserLen) || !dottedQuad(ip) || !dottedQuad(mask))
+        return RET_FUNCFAILED;
+    d = &s->devices[dwIndex - 1];
+    if (strcmp(user, d->user) || strcmp(password, d->password))
+        return RET_WRONGPASSWORD;
+    for (i = 0; i < s->deviceCount; i++)
+        if (&s->devices[i] != d && !strcmp(s->devices[i].ip, ip))
+            return RET_IPCONFLICT;
+    strcpy(d->ip, ip);
+    strcpy(d->mask, mask);
+    return RET_OK;
 }
 
 void Free(State *s)

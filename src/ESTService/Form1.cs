@@ -601,7 +601,7 @@ namespace ESTService
                     return;
                 case RET_IPCONFLICT:
                     DoOnUIThread(delegate {
-                        MessageBox.Show(strings.ERROR_IPCONFLICT, strings.STRING_APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        MessageBox.Show(string.Format(strings.ERROR_IPCONFLICT, m_strIP), strings.STRING_APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     });
                     return;
                 case RET_FUNCFAILED:
