@@ -4,7 +4,8 @@
  * network interfaces as adapters and answers for the devices of a plain text table instead of
  * the wire: one device a line, "serial MAC IP netmask user password", read once at Init from
  * the file that the environment variable MITEROION_DEVICES names. RequestSetIP checks the
- * device's user and password and keeps the new address in memory only. Build: gcc -shared -fPIC -o libMiteRoionProtocol.so MiteRoionProtocol.c
+ * device's user and password and keeps the new address in memory only.
+ * Build: gcc -shared -fPIC -o libMiteRoionProtocol.so MiteRoionProtocol.c
  */
 #include <arpa/inet.h>
 #include <net/if.h>

@@ -61,7 +61,7 @@ namespace ESTService.Tests
 
         protected T Find<T>(string name) where T : Control
         {
-            return (T)form.Controls.Find(name, true).Single();
+            return Find<T>(form, name);
         }
 
         protected static T Find<T>(Form dialog, string name) where T : Control
