@@ -201,23 +201,32 @@ namespace ESTService
         /// </summary>
         private void NetworkAdapterSelected(object sender, EventArgs e)
         {
+            // A control's ToString() is its type name; its Text is the adapter name it shows.
+            string strSelected = (sender is Control) ? ((Control)sender).Text : sender.ToString();
             // Iterate over all strings in the collection.
             UInt32 index = 0;
             foreach (string s in this.m_listAdapters)
             {
-                // If the strings match, remember the index.
-                if (s.CompareTo(sender.ToString()) == 0)
+                // If the strings match, remember the library index, as btnDetect_Click does.
+                if (s.CompareTo(strSelected) == 0)
                 {
-                    this.m_iAdapterIndex = Convert.ToInt32(index);
+                    this.m_iAdapterIndex = (int)this.m_listAdapterIds[Convert.ToInt32(index)];
                     break; //break to exit out of the loop
                 }
                 index++;
             }
+            // abort execution if no adapter matches, instead of searching the previous one
+            if (index == this.m_listAdapters.Count)
+                return;
             loadNetworkAdapter();
         }
 
         private void loadNetworkAdapter()
         {
+            // A running search keeps its adapter open; RunWorkerAsync would throw while it is busy.
+            if (this.backgroundWorkerSetAdapter.IsBusy)
+                return;
+
             // clean up old connections
             unloadAdapter();
 
@@ -538,6 +547,7 @@ namespace ESTService
                     MessageBox.Show(strings.ERROR_LISTVIEWINDEXOUTOFRANGE, strings.STRING_APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                 });
+                setIP_Form.Dispose();
                 return;
             }
 
@@ -563,6 +573,7 @@ namespace ESTService
                     backgroundWorkerSetIP.RunWorkerAsync();
                 }
             }
+            setIP_Form.Dispose();
         }
 
         private void backgroundWorkerSetIP_DoWork(object sender, DoWorkEventArgs e)
@@ -589,9 +600,9 @@ namespace ESTService
                                            sGetPassword, Convert.ToUInt32(m_strPassword.Length),
                                            sPassword, Convert.ToUInt32(m_strUser.Length));
             worker.ReportProgress(30);
+            e.Result = iRet;
 
-            // Only the three known error codes end the worker early. Any other result, including
-            // 0, goes on to the wait loop.
+            // Only 0 goes on to the wait loop; any other result is shown as an error.
             switch (iRet)
             {
                 case RET_WRONGPASSWORD:
@@ -605,11 +616,12 @@ namespace ESTService
                     });
                     return;
                 case RET_FUNCFAILED:
+                default:
                     DoOnUIThread(delegate {
                         MessageBox.Show(strings.ERROR_FUNCFAILED, strings.STRING_APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     });
                     return;
-                default:
+                case 0:
                 {
                     // This waits about 10.5 seconds while progress moves from 40 to 100,
                     // apparently to give the device time to apply its new address before the list
@@ -639,15 +651,17 @@ namespace ESTService
             }
             else
             {
-                // The list is always read again after the worker finishes, including after the
-                // error cases above, and the status bar turns green even then.
-                this.loadNetworkAdapter();
+                // The list is read again, and the status bar turns green, only when the device
+                // took its new address.
+                if (0 == (int)e.Result)
+                    this.loadNetworkAdapter();
 
                 toolStripProgressBar1.Visible = false;
                 this.iPAdresseÄndernToolStripMenuItem.Enabled = true;
                 toolStripStatusLabel1.Text = strings.STRING_NOTASKS;
 
-                this.statusStrip1.BackColor = System.Drawing.Color.LightGreen;
+                if (0 == (int)e.Result)
+                    this.statusStrip1.BackColor = System.Drawing.Color.LightGreen;
             }
         }
 

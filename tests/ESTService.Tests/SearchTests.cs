@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Reflection;
@@ -73,6 +74,26 @@ namespace ESTService.Tests
             Assert.Empty(messages);
             Assert.Empty(Devices.Items);
             Assert.Equal("Derzeit werden keine Aufgaben ausgeführt.", Status);
+        }
+
+        [Fact]
+        public void SelectingAnAdapterSearchesItOnceWhileASearchRuns()
+        {
+            Start(Table);
+            ComboBox adapters = Find<ComboBox>("ddlAdapter");
+            SelectAdapter(adapters);
+            SelectAdapter(adapters);
+            WaitIdle();
+
+            Assert.Empty(messages);
+            Assert.Equal(3, Devices.Items.Count);
+            Assert.Equal((int)Field<List<uint>>("m_listAdapterIds")[adapters.SelectedIndex], Field<int>("m_iAdapterIndex"));
+        }
+
+        private void SelectAdapter(ComboBox adapters)
+        {
+            typeof(Form1).GetMethod("NetworkAdapterSelected", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { adapters, System.EventArgs.Empty });
         }
 
         [Fact]
