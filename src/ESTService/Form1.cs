@@ -22,7 +22,7 @@ namespace ESTService
         private const int RET_IPCONFLICT = 611;
         private const int RET_FUNCFAILED = 1627;
 
-        // promos reading the devices 
+        // fields for reading the devices
         uint m_dwDeviceCount;
         uint m_dwDeviceNumber;
         bool m_bInitialized = false;
@@ -129,8 +129,8 @@ namespace ESTService
             int iRet = 0;
             ushort usRet = 0;
             ushort usAdapterGet = 13;
-            UInt32 dwGetLength = 0;
-            UInt32 dwLength = 0;
+            UInt32 dwDescrLength = 0;
+            UInt32 dwNameLength = 0;
             UInt32 dwAdapterIndex = 0;
             string[] sUsbAdapter = new string[Program.dwAdapterCount];
 
@@ -154,15 +154,15 @@ namespace ESTService
             {
                 // A first call with null buffers asks only for the required lengths; the return
                 // value 13 means the lengths were filled in and a second call is needed.
-                iRet = ADP.GetAdapterInformation(Program.hADP, ++dwAdapterIndex, null, ref dwGetLength, null, ref dwLength);
+                iRet = ADP.GetAdapterInformation(Program.hADP, ++dwAdapterIndex, null, ref dwDescrLength, null, ref dwNameLength);
                 if (usAdapterGet == iRet)
                 {
-                    StringBuilder sGetName = new StringBuilder(Convert.ToInt32(dwGetLength));
-                    StringBuilder sName = new StringBuilder(Convert.ToInt32(dwLength));
+                    StringBuilder sDescr = new StringBuilder(Convert.ToInt32(dwDescrLength));
+                    StringBuilder sName = new StringBuilder(Convert.ToInt32(dwNameLength));
 
                     // The second call fills the buffers sized from the first call; 0 means
                     // success. Any other result skips this adapter without logging.
-                    iRet = ADP.GetAdapterInformation(Program.hADP, dwAdapterIndex, sGetName, ref dwGetLength, sName, ref dwLength);
+                    iRet = ADP.GetAdapterInformation(Program.hADP, dwAdapterIndex, sDescr, ref dwDescrLength, sName, ref dwNameLength);
                     if (usRet == iRet)
                     {
                         foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
@@ -172,12 +172,12 @@ namespace ESTService
                             // added more than once.
                             if (adapter.OperationalStatus == OperationalStatus.Up && sName.ToString().Contains(adapter.Id))
                             {
-                                sUsbAdapter[dwAdapterIndex - 1] = sGetName.ToString();
-                                this.m_listAdapters.Add(sGetName.ToString());
+                                sUsbAdapter[dwAdapterIndex - 1] = sDescr.ToString();
+                                this.m_listAdapters.Add(sDescr.ToString());
                                 // This stores the 0-based library index, so the combo box position
                                 // and the library index can differ when some adapters are skipped.
                                 this.m_listAdapterIds.Add(dwAdapterIndex - 1);
-                                log.Info(string.Format("Adapter {0} mit Adresse {1} besitzt eine Verbindung", sGetName.ToString(), adapter.Id));
+                                log.Info(string.Format("Adapter {0} mit Adresse {1} besitzt eine Verbindung", sDescr.ToString(), adapter.Id));
                             }
                         }
                     }
@@ -281,10 +281,10 @@ namespace ESTService
             BackgroundWorker worker = sender as BackgroundWorker;
             int iRet = 0;
             UInt32 dwIndex = 0;
-            UInt32 dwGetLength = 0;
-            UInt32 dwLength = 0;
-            UInt32 dwFlags = 0;
-            UInt32 dwAdapterCount = 0;
+            UInt32 dwSNLength = 0;
+            UInt32 dwMACLength = 0;
+            UInt32 dwSubnetMaskLength = 0;
+            UInt32 dwIPLength = 0;
             ushort usDevGet = 13;
             ushort usRet = 0;
 
@@ -362,37 +362,34 @@ namespace ESTService
                 return;
             }
 
-            float ivalue = 1f;
+            float fProgressStep = 1f;
             // This is integer division done before the float assignment. For example, with 3
             // devices it gives 16 and not 16.67, so progress stops at 98 before the final 100.
             // With more than 50 devices it gives 0.
-            ivalue = 50 / m_dwDeviceCount;
+            fProgressStep = 50 / m_dwDeviceCount;
             
             while ((m_dwDeviceCount != dwIndex))
             {
                 // GetDevInfoEx uses the same two-call pattern as GetAdapterInformation: 13 returns
                 // the buffer sizes, and the second call returns 0 when it succeeds. Devices are
                 // 1-based, and dwIndex is stored as the number shown in the list.
-                iRet = ADP.GetDevInfoEx(Program.hADP, ++dwIndex, null, ref dwGetLength, null, ref dwLength, null, ref dwAdapterCount, null, ref dwFlags);
+                iRet = ADP.GetDevInfoEx(Program.hADP, ++dwIndex, null, ref dwSNLength, null, ref dwMACLength, null, ref dwIPLength, null, ref dwSubnetMaskLength);
                 if (usDevGet == iRet)
                 {
-                    StringBuilder sGetName = new StringBuilder(Convert.ToInt32(dwGetLength));
-                    StringBuilder sName = new StringBuilder(Convert.ToInt32(dwLength));
-                    // The variable names do not match their contents. The third and fourth buffers
-                    // hold the IP address and netmask, as shown by the column order in
-                    // stringArray.
-                    StringBuilder sGetMac = new StringBuilder(Convert.ToInt32(dwAdapterCount));
-                    StringBuilder sMac = new StringBuilder(Convert.ToInt32(dwFlags));
+                    StringBuilder sSN = new StringBuilder(Convert.ToInt32(dwSNLength));
+                    StringBuilder sMAC = new StringBuilder(Convert.ToInt32(dwMACLength));
+                    StringBuilder sIP = new StringBuilder(Convert.ToInt32(dwIPLength));
+                    StringBuilder sSubnetMask = new StringBuilder(Convert.ToInt32(dwSubnetMaskLength));
 
-                    iRet = ADP.GetDevInfoEx(Program.hADP, dwIndex, sGetName, ref dwGetLength, sName, ref dwLength, sGetMac, ref dwAdapterCount, sMac, ref dwFlags);
+                    iRet = ADP.GetDevInfoEx(Program.hADP, dwIndex, sSN, ref dwSNLength, sMAC, ref dwMACLength, sIP, ref dwIPLength, sSubnetMask, ref dwSubnetMaskLength);
                     if (usRet == iRet)
                     {
                         // add entry to list view
                         stringArray[0] = dwIndex.ToString();
-                        stringArray[1] = sGetName.ToString();
-                        stringArray[2] = sName.ToString();
-                        stringArray[3] = sGetMac.ToString();
-                        stringArray[4] = sMac.ToString();
+                        stringArray[1] = sSN.ToString();
+                        stringArray[2] = sMAC.ToString();
+                        stringArray[3] = sIP.ToString();
+                        stringArray[4] = sSubnetMask.ToString();
                         item = new ListViewItem(stringArray);
                         // Items are first collected in a ListView that is not on screen, because
                         // the worker thread cannot touch listViewDevices. They are moved over on
@@ -401,7 +398,7 @@ namespace ESTService
 
 
                         Thread.Sleep(50);
-                        iProgressInt = (Convert.ToInt32(50 + (ivalue * dwIndex)));
+                        iProgressInt = (Convert.ToInt32(50 + (fProgressStep * dwIndex)));
                         worker.ReportProgress(iProgressInt);
                         
                     }
@@ -583,22 +580,22 @@ namespace ESTService
 
             // Each buffer is given the exact length of its string, and the same lengths are passed
             // to RequestSetIP as separate arguments.
-            StringBuilder sGetIP = new StringBuilder(Convert.ToInt32(m_strIP.Length));
-            StringBuilder sIP = new StringBuilder(Convert.ToInt32(m_strNetmask.Length));
-            StringBuilder sGetPassword = new StringBuilder(Convert.ToInt32(m_strPassword.Length));
-            StringBuilder sPassword = new StringBuilder(Convert.ToInt32(m_strUser.Length));
+            StringBuilder sIP = new StringBuilder(Convert.ToInt32(m_strIP.Length));
+            StringBuilder sNetmask = new StringBuilder(Convert.ToInt32(m_strNetmask.Length));
+            StringBuilder sPassword = new StringBuilder(Convert.ToInt32(m_strPassword.Length));
+            StringBuilder sUser = new StringBuilder(Convert.ToInt32(m_strUser.Length));
 
-            sGetIP.Append(m_strIP);
-            sIP.Append(m_strNetmask);
-            sGetPassword.Append(m_strPassword);
-            sPassword.Append(m_strUser);
+            sIP.Append(m_strIP);
+            sNetmask.Append(m_strNetmask);
+            sPassword.Append(m_strPassword);
+            sUser.Append(m_strUser);
             worker.ReportProgress(15);
 
             iRet = ADP.RequestSetIP(Program.hADP, m_dwDeviceNumber,
-                                           sGetIP, Convert.ToUInt32(m_strIP.Length),
-                                           sIP, Convert.ToUInt32(m_strNetmask.Length),
-                                           sGetPassword, Convert.ToUInt32(m_strPassword.Length),
-                                           sPassword, Convert.ToUInt32(m_strUser.Length));
+                                           sIP, Convert.ToUInt32(m_strIP.Length),
+                                           sNetmask, Convert.ToUInt32(m_strNetmask.Length),
+                                           sPassword, Convert.ToUInt32(m_strPassword.Length),
+                                           sUser, Convert.ToUInt32(m_strUser.Length));
             worker.ReportProgress(30);
             e.Result = iRet;
 
