@@ -132,7 +132,6 @@ namespace ESTService
             UInt32 dwDescrLength = 0;
             UInt32 dwNameLength = 0;
             UInt32 dwAdapterIndex = 0;
-            string[] sUsbAdapter = new string[Program.dwAdapterCount];
 
             // clear lists
             this.m_listAdapters.Clear();
@@ -172,7 +171,6 @@ namespace ESTService
                             // added more than once.
                             if (adapter.OperationalStatus == OperationalStatus.Up && sName.ToString().Contains(adapter.Id))
                             {
-                                sUsbAdapter[dwAdapterIndex - 1] = sDescr.ToString();
                                 this.m_listAdapters.Add(sDescr.ToString());
                                 // This stores the 0-based library index, so the combo box position
                                 // and the library index can differ when some adapters are skipped.
@@ -368,7 +366,7 @@ namespace ESTService
             // With more than 50 devices it gives 0.
             fProgressStep = 50 / m_dwDeviceCount;
             
-            while ((m_dwDeviceCount != dwIndex))
+            while (m_dwDeviceCount != dwIndex)
             {
                 // GetDevInfoEx uses the same two-call pattern as GetAdapterInformation: 13 returns
                 // the buffer sizes, and the second call returns 0 when it succeeds. Devices are
@@ -398,7 +396,7 @@ namespace ESTService
 
 
                         Thread.Sleep(50);
-                        iProgressInt = (Convert.ToInt32(50 + (fProgressStep * dwIndex)));
+                        iProgressInt = Convert.ToInt32(50 + (fProgressStep * dwIndex));
                         worker.ReportProgress(iProgressInt);
                         
                     }
@@ -435,20 +433,18 @@ namespace ESTService
                 // is selected.
                 log.Info(string.Format("Es wurden {0} Geräte mit dem Adapter {1} gefunden", m_ListViewExchange.Items.Count, this.ddlAdapter.SelectedItem.ToString()));
                 
-                ListViewItem item;
                 // put task's result into main list view (over a copy, as in loadNetworkAdapter)
                 foreach (ListViewItem listViewItem in new ArrayList(m_ListViewExchange.Items))
                 {
-                    item = listViewItem;
                     // Each item must be removed from the exchange list before it is added to the
                     // visible list, because an item can only belong to one ListView at a time.
                     listViewItem.Remove();
-                    listViewDevices.Items.Add(item);
+                    listViewDevices.Items.Add(listViewItem);
 
                     // An extra tab is added for a serial number of "-" so the logged columns stay
                     // aligned.
-                    string sWhiteSpace = (item.SubItems[1].Text.Equals("-")) ? "\t" : "";
-                    log.Info(item.SubItems[0].Text + "\t" + item.SubItems[1].Text + sWhiteSpace + "\t" + item.SubItems[2].Text + "\t" + item.SubItems[3].Text);
+                    string sWhiteSpace = (listViewItem.SubItems[1].Text.Equals("-")) ? "\t" : "";
+                    log.Info(listViewItem.SubItems[0].Text + "\t" + listViewItem.SubItems[1].Text + sWhiteSpace + "\t" + listViewItem.SubItems[2].Text + "\t" + listViewItem.SubItems[3].Text);
                 }
 
                 if (true == this.m_bUnload)
@@ -580,10 +576,10 @@ namespace ESTService
 
             // Each buffer is given the exact length of its string, and the same lengths are passed
             // to RequestSetIP as separate arguments.
-            StringBuilder sIP = new StringBuilder(Convert.ToInt32(m_strIP.Length));
-            StringBuilder sNetmask = new StringBuilder(Convert.ToInt32(m_strNetmask.Length));
-            StringBuilder sPassword = new StringBuilder(Convert.ToInt32(m_strPassword.Length));
-            StringBuilder sUser = new StringBuilder(Convert.ToInt32(m_strUser.Length));
+            StringBuilder sIP = new StringBuilder(m_strIP.Length);
+            StringBuilder sNetmask = new StringBuilder(m_strNetmask.Length);
+            StringBuilder sPassword = new StringBuilder(m_strPassword.Length);
+            StringBuilder sUser = new StringBuilder(m_strUser.Length);
 
             sIP.Append(m_strIP);
             sNetmask.Append(m_strNetmask);
@@ -626,7 +622,7 @@ namespace ESTService
                     for (int i = 4; i <= 10; i++)
                     {
                         Thread.Sleep(1500);
-                        worker.ReportProgress((i * 10));
+                        worker.ReportProgress(i * 10);
                     }
                     break;
                 }
@@ -672,7 +668,7 @@ namespace ESTService
                 return;
             }
 
-            int iSelectedIndex = Convert.ToInt32(this.ddlAdapter.SelectedIndex);
+            int iSelectedIndex = this.ddlAdapter.SelectedIndex;
 
             // abort execution
             if (iSelectedIndex < 0)
@@ -733,10 +729,7 @@ namespace ESTService
 
                     foreach (IPAddressInformation address in properties.UnicastAddresses)
                     {
-                        string strIp = address.Address.ToString();
-                        string strInterfaceName = adapter.Description;
-
-                        return strInterfaceName;
+                        return adapter.Description;
                     }
                 }
             }
