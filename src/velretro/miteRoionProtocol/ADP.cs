@@ -24,7 +24,7 @@ namespace velretro.miteRoionProtocol
     /// and write back a length; give each StringBuilder at least that capacity.
     /// </summary>
     [DllImport("MiteRoionProtocol.dll", CharSet = CharSet.Ansi)]
-    public static extern Int32 GetAdapterInformation(IntPtr hADP, uint dwIndex, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szDescr, ref uint pdwDescrLen, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szName, ref uint pdwNameLen);
+    public static extern Int32 GetAdapterInformation(IntPtr hADP, uint dwIndex, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szDescr, ref uint pdwDescrLen, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szName, ref uint pdwNameLen);
 
 
     /// <summary>
@@ -47,13 +47,13 @@ namespace velretro.miteRoionProtocol
     /// Four ANSI buffers, each paired with a length argument passed by reference.
     /// </summary>
     [DllImport("MiteRoionProtocol.dll", CharSet = CharSet.Ansi)]
-    public static extern Int32 GetDevInfoEx(IntPtr hADP, uint dwDeviceNumber, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szSN, ref uint pdwSNLen, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szMAC, ref uint pdwMACLen, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szIP, ref uint pdwIPLen, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szSubnetMask, ref uint pdwSubnetMaskLen);
+    public static extern Int32 GetDevInfoEx(IntPtr hADP, uint dwDeviceNumber, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szSN, ref uint pdwSNLen, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szMAC, ref uint pdwMACLen, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szIP, ref uint pdwIPLen, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szSubnetMask, ref uint pdwSubnetMaskLen);
 
     /// <summary>
     /// Lengths are passed by value here, so they should match the text in each buffer.
     /// </summary>
     [DllImport("MiteRoionProtocol.dll", CharSet = CharSet.Ansi)]
-    public static extern int RequestSetIP(IntPtr hADP, uint dwIndex, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szIP, uint dwIPLen, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szNetmask, uint dwNetmaskLen, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szPassword, uint dwPasswordLen, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPStr)] StringBuilder szUser, uint dwUserLen);
+    public static extern int RequestSetIP(IntPtr hADP, uint dwIndex, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szIP, uint dwIPLen, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szNetmask, uint dwNetmaskLen, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szPassword, uint dwPasswordLen, [MarshalAs(UnmanagedType.LPStr)] StringBuilder szUser, uint dwUserLen);
 
     [DllImport("MiteRoionProtocol.dll")]
     public static extern int CloseAdapter(IntPtr hADP);
@@ -63,7 +63,7 @@ namespace velretro.miteRoionProtocol
     /// Releases the handle from Init; call at most once, and make no ADP calls after it.
     /// </summary>
     [DllImport("MiteRoionProtocol.dll")]
-    public static extern void Free(IntPtr hCard);
+    public static extern void Free(IntPtr hADP);
 
     #endregion
   }
