@@ -58,7 +58,7 @@ namespace ESTService
             btnChangeIp.Visible = false;
 
             // get program version
-            lblVersion.Text = "V" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            lblVersion.Text = "V" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
             // Create an instance of a ListView column sorter and assign it 
             // to the ListView control.
